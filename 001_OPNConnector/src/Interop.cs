@@ -94,6 +94,11 @@ namespace OPNConnector
 		public virtual extern void FinishedLoggingData();
 		[DispId(0x2f)]
 		public virtual extern void SetParentThreadID([In] uint threadid);
+
+		// Events
+		public virtual extern event OPN2001CtlEvents_NewDataAvailableNotificationEventHandler NewDataAvailableNotification;
+		public virtual extern event OPN2001CtlEvents_OnBarcodeDataReceivedEventHandler OnBarcodeDataReceived;
+		public virtual extern event OPN2001CtlEvents_OnCommunicationErrorEventHandler OnCommunicationError;
 	}
 
 	[ComImport, InterfaceType((short) 2), TypeLibType((short) 0x1010), Guid("6C31F93E-8927-439B-AC9C-F35E807B995F")]

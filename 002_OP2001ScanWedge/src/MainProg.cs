@@ -48,7 +48,7 @@ namespace OP2001ScanWedge
         private DateTime _cmp1 = new DateTime();
 
         [DllImport("PinvokeLib.dll", EntryPoint = "FindSerialComm")]
-        internal static extern int FindSerialComm([In, Out]Int32[] slot, [In, Out]String[] str, [In, Out]String[] str2, int nSize);
+        internal static extern int FindSerialComm([In, Out]Int32[] slot, [In, Out]IntPtr[] str, [In, Out]IntPtr[] str2, int nSize);
 
         static int WM_QUERYENDSESSION = 0x0011;
         static bool systemShutdown = false;
@@ -973,7 +973,14 @@ namespace OP2001ScanWedge
             comPorts.Initialize();
             strPortNames.Initialize();
             strPortDescriptions.Initialize();
-            prtCntFound = FindSerialComm(comPorts, strPortNames, strPortDescriptions, maxPorts);
+            // Mono copies no strings back out of a string array, so the names come back as pointers.
+            IntPtr[] names = new IntPtr[maxPorts], descriptions = new IntPtr[maxPorts];
+            prtCntFound = FindSerialComm(comPorts, names, descriptions, maxPorts);
+            for (int i = 0; i < prtCntFound; i++)
+            {
+                strPortNames[i] = Marshal.PtrToStringAnsi(names[i]);
+                strPortDescriptions[i] = Marshal.PtrToStringAnsi(descriptions[i]);
+            }
         }
         public void NadjiOpticonDesc(int pindex)
         {
@@ -1483,8 +1490,8 @@ namespace OP2001ScanWedge
             DateTimeFormatSelector x = new DateTimeFormatSelector();
             if (x.ShowDialog() == DialogResult.OK)
             {
-                System.Threading.Thread.CurrentThread.CurrentCulture = DateTimeFormatSelector.ci;
-                System.Threading.Thread.CurrentThread.CurrentUICulture = DateTimeFormatSelector.ci;
+                System.Threading.Thread.CurrentThread.CurrentCulture = DateTimeFormatSelector.ActiveCulture;
+                System.Threading.Thread.CurrentThread.CurrentUICulture = DateTimeFormatSelector.ActiveCulture;
             }
         }
 
@@ -1502,7 +1509,7 @@ namespace OP2001ScanWedge
                 if (t.Columns[e.ColumnIndex].DataType == typeof(DateTime))
                 {
                     DateTime d0 = (DateTime)e.Value;
-                    e.Value = d0.ToString(pconf.LanguageDateFormat, DateTimeFormatSelector.ci);
+                    e.Value = d0.ToString(pconf.LanguageDateFormat, DateTimeFormatSelector.ActiveCulture);
                     e.FormattingApplied = true;
                 }
                 else

@@ -194,24 +194,24 @@ namespace OP2001ScanWedge
                      * */
                     if (MainProg.pconf.LanguageDateLCID == 0)
                     {
-                        DateTimeFormatSelector.ci = new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.LCID);
+                        DateTimeFormatSelector.ActiveCulture = new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.LCID);
                     }
                     else
                     {
-                        DateTimeFormatSelector.ci = new System.Globalization.CultureInfo(MainProg.pconf.LanguageDateLCID);
+                        DateTimeFormatSelector.ActiveCulture = new System.Globalization.CultureInfo(MainProg.pconf.LanguageDateLCID);
                     }
 
-                    if ((DateTimeFormatSelector.ci != null) &&
+                    if ((DateTimeFormatSelector.ActiveCulture != null) &&
                         (MainProg.pconf.LanguageDateFormat.Length > 0))
                     {
                         
                         // Change culture of the program
-                        DateTimeFormatInfo p = DateTimeFormatSelector.ci.DateTimeFormat;
+                        DateTimeFormatInfo p = DateTimeFormatSelector.ActiveCulture.DateTimeFormat;
                         p.LongDatePattern = MainProg.pconf.LanguageDateFormat;
-                        DateTimeFormatSelector.ci.DateTimeFormat = p;
+                        DateTimeFormatSelector.ActiveCulture.DateTimeFormat = p;
 
-                        System.Threading.Thread.CurrentThread.CurrentCulture = DateTimeFormatSelector.ci;
-                        System.Threading.Thread.CurrentThread.CurrentUICulture = DateTimeFormatSelector.ci;
+                        System.Threading.Thread.CurrentThread.CurrentCulture = DateTimeFormatSelector.ActiveCulture;
+                        System.Threading.Thread.CurrentThread.CurrentUICulture = DateTimeFormatSelector.ActiveCulture;
                         
                     }
                 }

@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Microsoft.Windows.Forms.PropertyGridInternal;
 using System.Drawing.Design;
 using System.ComponentModel;
-using PropertyGridPlus.Attributes;
 using System.Web.Script.Serialization;
 
 namespace OP2001ScanWedge

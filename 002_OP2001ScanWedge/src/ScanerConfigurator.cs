@@ -8,7 +8,6 @@ using System.Security.Permissions;
 
 
 
-using OPN;
 using PropertyGridPlusNS;
 
 namespace OP2001ScanWedge

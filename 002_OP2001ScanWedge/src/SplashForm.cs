@@ -11,7 +11,7 @@ using Microsoft.Win32;
 
 namespace OP2001ScanWedge
 {
-	public class SplashForm : Form
+	public class AppStrings : Form
 	{
 		public delegate bool FPtr();
 		private int enableBrojac = 0;
@@ -40,7 +40,7 @@ namespace OP2001ScanWedge
 
 		public delegate bool FPtr2();
 
-		public SplashForm(Microsoft.Win32.RegistryKey LM, DESCryptoServiceProvider cryptoProvider)
+		public AppStrings(Microsoft.Win32.RegistryKey LM, DESCryptoServiceProvider cryptoProvider)
 		{
 			enableBrojac = 5;
 			this._LM = LM;
