@@ -87,6 +87,9 @@ namespace OP2001ScanWedge.Tests
         protected string Memory;
         protected MainProg Program;
         protected List<string> Dialogs = new List<string>();
+        /// <summary>Called once for each other dialog the program shows.</summary>
+        protected Action<Form> OnDialog;
+        private HashSet<Form> _handled = new HashSet<Form>();
         private System.Windows.Forms.Timer _answerer;
 
         [SetUp]
@@ -104,6 +107,7 @@ namespace OP2001ScanWedge.Tests
             MainProg.SessionCounter = 0;
             MainProg.AppExeDir = "";
             Dialogs.Clear();
+            OnDialog = null;
             _answerer = Ui.Answer(AnswerDialog);
         }
 
@@ -111,7 +115,12 @@ namespace OP2001ScanWedge.Tests
         protected virtual DialogResult AnswerDialog(Form form, string text)
         {
             if (form.GetType().Name != "MessageBoxForm")
+            {
+                // Run outside this tick, so the message boxes the dialog shows are answered too.
+                if (OnDialog != null && _handled.Add(form))
+                    form.BeginInvoke(new MethodInvoker(() => OnDialog(form)));
                 return DialogResult.None;
+            }
             Dialogs.Add(text);
             return text.Contains("?") ? DialogResult.Yes : DialogResult.OK;
         }
