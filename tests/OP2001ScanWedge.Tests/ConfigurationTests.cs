@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using NUnit.Framework;
+
+namespace OP2001ScanWedge.Tests
+{
+    [TestFixture]
+    public class ConfigurationTests : ProgramFixture
+    {
+        [Test]
+        public void ConfigureDialogSavesToConfigXml()
+        {
+            Start();
+            DataGridView grid = Ui.Field<DataGridView>(Program, "dataLogOptionsGrid");
+            OnDialog = delegate(Form form)
+            {
+                PropertyGridApplication dialog = (PropertyGridApplication)form;
+                dialog.CtrlProperties.Item[0].Value = true;
+                dialog.CtrlProperties.Item[2].Value = "Scans-{DAY}";
+                Ui.Click(dialog, "okButton_Click");
+                dialog.DialogResult = DialogResult.OK;
+            };
+            grid.CurrentCell = grid[1, 0];
+            Ui.Call(Program, "dataLogOptionsGrid_CellContentClick", grid, new DataGridViewCellEventArgs(1, 0));
+            ProgramConfig saved = ProgramConfig.Deserialize("config.xml");
+            Assert.AreEqual("Scans-{DAY}", saved.Send2FileConfiguration[2].valueData);
+            Assert.AreEqual("True", saved.Send2FileConfiguration[0].valueData);
+            Assert.IsTrue(Program.ActiveServiceFile);
+        }
+
+        [Test]
+        public void TestNowLogsTheSampleScansWithTheDialogSettings()
+        {
+            Start();
+            PropertyGridApplication dialog = new PropertyGridApplication(Program, "");
+            dialog.loadConfiguration(MainProg.pconf.Send2FileConfiguration, "Save Barcodes To File Configuration");
+            dialog.CtrlTest.Click += new EventHandler(dialog.TestNow_FileClick);
+            dialog.Show();
+            dialog.CtrlProperties.Item[1].Value = "CSV";
+            dialog.CtrlProperties.Item[3].Value = Dir;
+            dialog.CtrlTest.PerformClick();
+            dialog.Dispose();
+            Assert.AreEqual("Save barcodes to file: Success!", Dialogs[0]);
+            Assert.AreEqual(10, File.ReadAllLines(Path.Combine(Dir, "Barcodes.csv")).Length);
+        }
+    }
+}
