@@ -382,11 +382,11 @@ namespace OP2001ScanWedge
         /// <returns></returns>
         public PropertyGridStavka[] GetCopy(PropertyGridStavka[] config)
         {
-            // Array.Copy copies element references. The new array can be reordered or replaced
-            // without touching config, but its PropertyGridStavka items are the same objects, so
-            // editing an item changes both arrays. A null config throws at config.Length.
+            // Each item is copied too, so the Test Now handlers can fill and switch on the copy
+            // without changing the saved configuration. A null config throws at config.Length.
             PropertyGridStavka[] confCopy = new PropertyGridStavka[config.Length];
-            System.Array.Copy(config, confCopy, config.Length);
+            for (int i = 0; i < config.Length; i++)
+                confCopy[i] = new PropertyGridStavka(config[i].key, config[i].valueData, config[i].Description, config[i].PropertyItemType, config[i].DropDownMemberValues);
             return confCopy;
         }
 

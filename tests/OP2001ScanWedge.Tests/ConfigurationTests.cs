@@ -43,6 +43,8 @@ namespace OP2001ScanWedge.Tests
             dialog.Dispose();
             Assert.AreEqual("Save barcodes to file: Success!", Dialogs[0]);
             Assert.AreEqual(10, File.ReadAllLines(Path.Combine(Dir, "Barcodes.csv")).Length);
+            Assert.AreEqual("False", MainProg.pconf.Send2FileConfiguration[0].valueData, "a test leaves the saved settings alone");
+            Assert.AreEqual("XML", MainProg.pconf.Send2FileConfiguration[1].valueData);
         }
     }
 }
