@@ -1279,6 +1279,32 @@ namespace OP2001ScanWedge
             }
         }
 
+        // Mono's check box cells commit a click straight to the cell value and never report the
+        // cell dirty, so an Active box that changed value is saved from here as well.
+        private void dataLogOptionsGrid_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.ColumnIndex != 0 || e.RowIndex < 0 || e.RowIndex > 5)
+                return;
+            bool flag = "True".Equals(Convert.ToString(dataLogOptionsGrid[0, e.RowIndex].Value));
+            PropertyGridStavka[][] services = { pconf.Send2FileConfiguration, pconf.Send2KeysConfiguration, pconf.Send2WEBConfiguration,
+                                                pconf.Log2emailConfiguration, pconf.Send2FTPConfiguration, pconf.Send2ODBCConfiguration };
+            if (flag.ToString().Equals(services[e.RowIndex][0].valueData))
+                return;
+            if (0 == e.RowIndex)
+               ActiveServiceFile = flag;
+            if (1 == e.RowIndex)
+               ActiveServiceKeys = flag;
+            if (2 == e.RowIndex)
+               ActiveServiceWEB = flag;
+            if (3 == e.RowIndex)
+               ActiveServiceEmail = flag;
+            if (4 == e.RowIndex)
+               ActiveServiceFTP = flag;
+            if (5 == e.RowIndex)
+               ActiveServiceODBC = flag;
+            ProgramConfig.Serialize(@"config.xml", pconf);
+        }
+
         public Boolean IsButtonClick(DataGridView DataGridView1,  DataGridViewCellEventArgs cellEvent)
         {
             if (cellEvent.ColumnIndex == -1 || cellEvent.RowIndex == -1)
@@ -2159,6 +2185,7 @@ namespace OP2001ScanWedge
             this.dataLogOptionsGrid.ShowRowErrors = false;
             this.dataLogOptionsGrid.StandardTab = true;
             this.dataLogOptionsGrid.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataLogOptionsGrid_CurrentCellDirtyStateChanged);
+            this.dataLogOptionsGrid.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataLogOptionsGrid_CellValueChanged);
             this.dataLogOptionsGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataLogOptionsGrid_CellContentClick);
             // 
             // groupBox2

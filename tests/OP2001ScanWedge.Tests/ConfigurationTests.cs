@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -9,7 +11,7 @@ namespace OP2001ScanWedge.Tests
     public class ConfigurationTests : ProgramFixture
     {
         [Test]
-        public void ConfigureDialogSavesToConfigXml()
+        public void ConfigureDialogAndActiveBoxSaveToConfigXml()
         {
             Start();
             DataGridView grid = Ui.Field<DataGridView>(Program, "dataLogOptionsGrid");
@@ -27,6 +29,10 @@ namespace OP2001ScanWedge.Tests
             Assert.AreEqual("Scans-{DAY}", saved.Send2FileConfiguration[2].valueData);
             Assert.AreEqual("True", saved.Send2FileConfiguration[0].valueData);
             Assert.IsTrue(Program.ActiveServiceFile);
+
+            grid[0, 1].Value = true;
+            Assert.IsTrue(Program.ActiveServiceKeys);
+            Assert.AreEqual("True", ProgramConfig.Deserialize("config.xml").Send2KeysConfiguration[0].valueData);
         }
 
         [Test]
@@ -45,6 +51,34 @@ namespace OP2001ScanWedge.Tests
             Assert.AreEqual(10, File.ReadAllLines(Path.Combine(Dir, "Barcodes.csv")).Length);
             Assert.AreEqual("False", MainProg.pconf.Send2FileConfiguration[0].valueData, "a test leaves the saved settings alone");
             Assert.AreEqual("XML", MainProg.pconf.Send2FileConfiguration[1].valueData);
+        }
+    
+        [Test]
+        public void DateFormatChoiceIsSavedAndApplied()
+        {
+            Start();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            OnDialog = delegate(Form form)
+            {
+                DateTimeFormatSelector selector = (DateTimeFormatSelector)form;
+                ListBox cultures = Ui.Field<ListBox>(selector, "CulturesList");
+                cultures.SelectedIndex = cultures.Items.IndexOf("German (Germany)");
+                Ui.Click(selector, "CtrolOK_Click");
+                selector.DialogResult = DialogResult.OK;
+            };
+            try
+            {
+                Ui.Click(Program, "dateFormatToolStripMenuItem_Click");
+                Assert.AreEqual("de-DE", Thread.CurrentThread.CurrentCulture.Name);
+                ProgramConfig saved = ProgramConfig.Deserialize("config.xml");
+                Assert.AreEqual("German (Germany)", saved.LanguageName);
+                Assert.AreEqual(new CultureInfo("de-DE").DateTimeFormat.FullDateTimePattern, saved.LanguageDateFormat);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
         }
     }
 }
