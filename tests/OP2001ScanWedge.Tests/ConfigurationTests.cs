@@ -80,5 +80,22 @@ namespace OP2001ScanWedge.Tests
                 Thread.CurrentThread.CurrentUICulture = culture;
             }
         }
+    
+        [Test]
+        public void EncryptedConfigurationReadsBackAndStaysEncrypted()
+        {
+            MainProg.keyex = new System.Text.UnicodeEncoding().GetBytes("K3y-0PN2");
+            Start();
+            MainProg.pconf.Send2FTPConfiguration[1].valueData = "ftp://127.0.0.1";
+            Ui.Click(Program, "encryptProgramConfigurationToolStripMenuItem_Click");
+            StringAssert.StartsWith("Warning - Operation is not reversible.", Dialogs[0]);
+            Assert.IsFalse(File.ReadAllText("config.xml").Contains("ProgramConfiguration"));
+
+            ProgramConfig read = ProgramConfig.Deserialize("config.xml");
+            Assert.IsTrue(read.isEncrypted());
+            Assert.AreEqual("ftp://127.0.0.1", read.Send2FTPConfiguration[1].valueData);
+            ProgramConfig.Serialize("config.xml", read);
+            Assert.IsTrue(ProgramConfig.Deserialize("config.xml").isEncrypted(), "an encrypted file is written back encrypted");
+        }
     }
 }
