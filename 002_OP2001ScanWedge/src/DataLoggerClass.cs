@@ -244,7 +244,7 @@ namespace OP2001ScanWedge
         }
 
         /// <summary>Brings the window or the process named in the settings to the front.</summary>
-        private static bool FocusTarget(string sendMode, PropertyGridStavka[] conf)
+        private static void FocusTarget(string sendMode, PropertyGridStavka[] conf)
         {
             if (sendMode.StartsWith("Send keystrokes to window"))
             {
@@ -254,13 +254,16 @@ namespace OP2001ScanWedge
                     if (Matches(form.Text, pattern))
                     {
                         form.Activate();
-                        return true;
+                        return;
                     }
                 }
                 foreach (Process process in Process.GetProcesses())
                 {
                     if (process.MainWindowHandle != IntPtr.Zero && Matches(process.MainWindowTitle, pattern))
-                        return SetForegroundWindow(process.MainWindowHandle);
+                    {
+                        SetForegroundWindow(process.MainWindowHandle);
+                        return;
+                    }
                 }
                 throw new ApplicationException("Window not found: " + pattern);
             }
@@ -274,15 +277,13 @@ namespace OP2001ScanWedge
                     if (!Matches(process.ProcessName, pattern))
                         continue;
                     if (process.Id == Process.GetCurrentProcess().Id && Application.OpenForms.Count > 0)
-                    {
                         Application.OpenForms[0].Activate();
-                        return true;
-                    }
-                    return SetForegroundWindow(process.MainWindowHandle);
+                    else
+                        SetForegroundWindow(process.MainWindowHandle);
+                    return;
                 }
                 throw new ApplicationException("Process not found: " + pattern);
             }
-            return true;
         }
 
         public bool Log2Keyboard(PropertyGridStavka[] conf, DataTable dt)

@@ -1286,9 +1286,8 @@ namespace OP2001ScanWedge
             if (e.ColumnIndex != 0 || e.RowIndex < 0 || e.RowIndex > 5)
                 return;
             bool flag = "True".Equals(Convert.ToString(dataLogOptionsGrid[0, e.RowIndex].Value));
-            PropertyGridStavka[][] services = { pconf.Send2FileConfiguration, pconf.Send2KeysConfiguration, pconf.Send2WEBConfiguration,
-                                                pconf.Log2emailConfiguration, pconf.Send2FTPConfiguration, pconf.Send2ODBCConfiguration };
-            if (flag.ToString().Equals(services[e.RowIndex][0].valueData))
+            bool[] active = { ActiveServiceFile, ActiveServiceKeys, ActiveServiceWEB, ActiveServiceEmail, ActiveServiceFTP, ActiveServiceODBC };
+            if (active[e.RowIndex] == flag)
                 return;
             if (0 == e.RowIndex)
                ActiveServiceFile = flag;

@@ -16,13 +16,12 @@ namespace OP2001ScanWedge
 {
     public class ScannerWorker : IDisposable
     {
-        public delegate void StatusCallback(string text);
         public delegate void BarcodesCallback(DataTable dt);
         public delegate void ConnectedStateCallback();
         public delegate void ScannerEventCallback(int EventNumber, String extraInfo);
 
         private MainProg _mainProg;
-        private StatusCallback _status;
+        private MainProg.SetTextCallback _status;
         private BarcodesCallback _barcodes;
         private ConnectedStateCallback _connectedStateChanged;
         private ScannerEventCallback _scannerEvent;
@@ -35,7 +34,7 @@ namespace OP2001ScanWedge
         private string _osVersion = "";
         private string _batteryStatus = "";
 
-        public ScannerWorker(MainProg mainProg, StatusCallback status, BarcodesCallback barcodes,
+        public ScannerWorker(MainProg mainProg, MainProg.SetTextCallback status, BarcodesCallback barcodes,
                              ConnectedStateCallback connectedStateChanged, ScannerEventCallback scannerEvent)
         {
             _mainProg = mainProg;

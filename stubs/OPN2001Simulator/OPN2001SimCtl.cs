@@ -39,7 +39,6 @@ namespace OPN2001Simulator
 		private int _openPort;
 		private List<string> _packets = new List<string>();
 		private bool _pollingEnabled;
-		private bool _notifyWithData;
 		private Timer _pollTimer;
 		private string _lastNotified = "";
 
@@ -223,7 +222,7 @@ namespace OPN2001Simulator
 			return 0;
 		}
 
-		public void NotifyWithData(bool bDataIncluded) { _notifyWithData = bDataIncluded; }
+		public void NotifyWithData(bool bDataIncluded) { }
 
 		public Array GetBarcodeData() { return _packets.ToArray(); }
 		public int GetNumberOfBarcodes() { return _packets.Count; }
@@ -295,9 +294,7 @@ namespace OPN2001Simulator
 					return;
 				_lastNotified = snapshot;
 			}
-			if (_notifyWithData && OnBarcodeDataReceived != null)
-				OnBarcodeDataReceived(_openPort, memory.Count, memory.ToArray());
-			else if (NewDataAvailableNotification != null)
+			if (NewDataAvailableNotification != null)
 				NewDataAvailableNotification(_openPort, memory.Count);
 		}
 	}

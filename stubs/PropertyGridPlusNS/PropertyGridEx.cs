@@ -256,7 +256,6 @@ namespace PropertyGridPlusNS
 		public CustomProperty this[int index]
 		{
 			get { return (CustomProperty)List[index]; }
-			set { List[index] = value; }
 		}
 
 		/// <summary>
@@ -307,11 +306,6 @@ namespace PropertyGridPlusNS
 
 	public class CustomPropertyCollectionSet : CollectionBase
 	{
-		public CustomPropertyCollection this[int index]
-		{
-			get { return (CustomPropertyCollection)List[index]; }
-		}
-
 		public int Add(CustomPropertyCollection item)
 		{
 			if (item == null)
