@@ -70,12 +70,13 @@ namespace OP2001ScanWedge
 				if (!CulturesList.Items.Contains(ci.EnglishName))
 					CulturesList.Items.Add(ci.EnglishName);
 			}
+			// Sorted first, so the index found is the saved name's place in the sorted list.
 			// Setting SelectedIndex raises SelectedIndexChanged, which loads the culture's full
 			// pattern. Lines below then restore the saved pattern, so a saved custom format wins.
+			CulturesList.Sorted=true;
 			int indx=CulturesList.Items.IndexOf(MainProg.pconf.LanguageName);
 			if (indx >= 0)
 				CulturesList.SelectedIndex=indx;
-			CulturesList.Sorted=true;
 			textBoxFormat.Text=MainProg.pconf.LanguageDateFormat;
 			SampleDate.Text=DateTime.Now.ToString(MainProg.pconf.LanguageDateFormat);
 			LanguageName=MainProg.pconf.LanguageName;

@@ -774,7 +774,7 @@ namespace OP2001ScanWedge
         private void FillListLogOptions()
         {
             DataTable dt = new DataTable();
-            dt.Columns.Add("LogOptions");
+            dt.Columns.Add("LogOptions", typeof(bool));
             dt.Columns.Add("Configure");
             dt.Rows.Add(false, "Configure log  to file ...");
             dt.Rows.Add(false, "Configure log as keystrokes ...");
@@ -789,7 +789,8 @@ namespace OP2001ScanWedge
             activeColumn.Width = 40;
             activeColumn.ReadOnly = false;
             activeColumn.HeaderText = "Active";
-            activeColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.NotSet;
+            // Mono's Fill column leaves no room for an auto-sized one, so this column keeps its own width.
+            activeColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             activeColumn.DividerWidth = 0;
             DataGridViewCellStyle activeStyle = new DataGridViewCellStyle();
             activeStyle.NullValue = false;
@@ -1114,6 +1115,8 @@ namespace OP2001ScanWedge
         #region panel 3
         private void dataLogOptionsGrid_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono's check box cells report no dirty state, so a click on an Active box is committed here.
+            dataLogOptionsGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             if (IsButtonClick(sender as DataGridView, e))
             {
                 PropertyGridApplication f;
@@ -1352,7 +1355,8 @@ namespace OP2001ScanWedge
             if (MessageBox.Show("Free tech support is available via email: tech@scanwedge.example.\r\nPlease indicate OPN2001 in subject line.\r\n\r\nSend email now?",
                 "OPN-2001SW", MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
             {
-                Process.Start("mailto:tech@scanwedge.example?subject=OPN2001SW_Support_Request");
+                // Mono's shell execute hands no URL on to a handler; the shell's URL handler opens it as on Windows.
+                Tools.PokreniIE("mailto:tech@scanwedge.example?subject=OPN2001SW_Support_Request");
             }
         }
 
@@ -1736,6 +1740,7 @@ namespace OP2001ScanWedge
             if (openFileDialog1.FileName != "")
             {
                 pconf = ProgramConfig.Deserialize(openFileDialog1.FileName);
+                pconf.setParent(this);
                 onLogErrorBringToFrontToolStripMenuItem.Checked = pconf.RaiseOnError;
                 MenuItemRunMinimized.Checked = pconf.A_RunMinimized;
                 DisplayManager_AutoFindCheckBox(null);

@@ -254,7 +254,7 @@ namespace OP2001ScanWedge
                 }
                 UnicodeEncoding encoding2 = new UnicodeEncoding();
                 MainProg.keyex = encoding2.GetBytes(Application.CompanyName);
-                GC.WaitForFullGCComplete(3000);
+                try { GC.WaitForFullGCComplete(3000); } catch (NotImplementedException) { } // Mono has no WaitForFullGCComplete
             }
         }
 

@@ -220,15 +220,17 @@ namespace OP2001ScanWedge
         }
 
         /// <summary>
-        /// A packet is "codeId|barcode|yyyyMMddHHmmss", the time on the scanner's clock.
+        /// A packet is "codeId|barcode|yyyyMMddHHmmss", the time on the scanner's clock. The barcode
+        /// may itself hold '|' (Code 128), so the fields are the parts before the first and after
+        /// the last one.
         /// </summary>
         private void AddPacket(DataTable dt, string packet)
         {
-            string[] fields = packet.Split('|');
+            int first = packet.IndexOf('|'), last = packet.LastIndexOf('|');
             string codeType;
-            _ctl.GetCodeType(int.Parse(fields[0]), out codeType);
-            DateTime scanned = DateTime.ParseExact(fields[2], "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
-            dt.Rows.Add(fields[1], scanned, codeType, _scannerID);
+            _ctl.GetCodeType(int.Parse(packet.Substring(0, first)), out codeType);
+            DateTime scanned = DateTime.ParseExact(packet.Substring(last + 1), "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+            dt.Rows.Add(packet.Substring(first + 1, last - first - 1), scanned, codeType, _scannerID);
         }
 
         public bool EraseBarcodes(int port, bool calledFromPolling)

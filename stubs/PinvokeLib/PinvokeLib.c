@@ -1,7 +1,8 @@
 /*
  * Stand-in for PinvokeLib.dll, the program's native licensing and port helper, written from the
  * calls the program makes. It keeps the computer id, derives the settings key from it, answers
- * the program's texts by code, always refuses the licence (the program stays in evaluation
+ * each of the program's text codes with a neutral placeholder naming the code ("#9"; the
+ * computer id of code 100 is computed), always refuses the licence (the program stays in evaluation
  * mode) and lists serial ports: /dev/ttyS0-3 where present, and the stand-in OPN-2001 scanner on
  * COM<OPN2001SIM_PORT> (default 7). Built with gcc as libPinvokeLib.so, which Mono's DllImport
  * finds for "PinvokeLib.dll".
@@ -45,19 +46,14 @@ void initTaltaVioAPP(callback_t loaded, callback_t licensed, const char *registe
 	(void)loaded; (void)licensed; (void)registered_to; (void)code;
 }
 
+/* The program's texts stay hidden: each code is answered with a placeholder that names it ("#12"),
+ * except code 100, the computer id, which is data computed from the id given to InitBasePGBL. */
 void GetResText(char *buffer, int code)
 {
-	switch (code) {
-	case 2: strcpy(buffer, "InstallPath"); break;
-	case 9: strcpy(buffer, "OPN-2001 Scanner Software Wedge - Evaluation Version"); break;
-	case 11: strcpy(buffer, "Data logging finished with errors!"); break;
-	case 12: strcpy(buffer, "Data logging finished successfully."); break;
-	case 13: strcpy(buffer, "Licensed copy. Thank you for your purchase."); break;
-	case 14: strcpy(buffer, "Registered to:"); break;
-	case 99: strcpy(buffer, "Computer ID"); break;
-	case 100: sprintf(buffer, "%s-%08llX", computer_id, (unsigned long long)(fnv1a(computer_id, 3) & 0xFFFFFFFFULL)); break;
-	default: buffer[0] = '\0'; break;
-	}
+	if (code == 100)
+		sprintf(buffer, "%s-%08llX", computer_id, (unsigned long long)(fnv1a(computer_id, 3) & 0xFFFFFFFFULL));
+	else
+		sprintf(buffer, "#%d", code);
 }
 
 static int add_port(int *slots, const char **names, const char **descriptions, int count, int size, int number, const char *description)

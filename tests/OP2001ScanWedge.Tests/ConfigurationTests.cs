@@ -10,6 +10,12 @@ namespace OP2001ScanWedge.Tests
     [TestFixture]
     public class ConfigurationTests : ProgramFixture
     {
+        /// <summary>The export and import file dialogs keep the name the test gave them.</summary>
+        protected override DialogResult AnswerDialog(Form form, string text)
+        {
+            return text.Contains("O2001SSW Configuration") ? DialogResult.OK : base.AnswerDialog(form, text);
+        }
+
         [Test]
         public void ConfigureDialogAndActiveBoxSaveToConfigXml()
         {
@@ -33,6 +39,39 @@ namespace OP2001ScanWedge.Tests
             grid[0, 1].Value = true;
             Assert.IsTrue(Program.ActiveServiceKeys);
             Assert.AreEqual("True", ProgramConfig.Deserialize("config.xml").Send2KeysConfiguration[0].valueData);
+        }
+
+        [Test]
+        public void ActiveBoxesShowTheSavedStateAfterAStart()
+        {
+            MainProg.pconf.Send2FileConfiguration[0].valueData = "True";
+            ProgramConfig.Serialize("config.xml", MainProg.pconf);
+            MainProg.pconf = ProgramConfig.Deserialize("config.xml");
+            Start();
+            DataGridView grid = Ui.Field<DataGridView>(Program, "dataLogOptionsGrid");
+            Assert.AreEqual(true, grid[0, 0].FormattedValue);
+            Assert.AreEqual(false, grid[0, 1].FormattedValue);
+        }
+
+        [Test]
+        public void ExportedConfigurationImportsBackAndAnUnreadableFlagIsLogged()
+        {
+            string file = Path.Combine(Dir, "exported.xml");
+            Start();
+            Ui.Field<SaveFileDialog>(Program, "saveFileDialog1").FileName = file;
+            Ui.Field<OpenFileDialog>(Program, "openFileDialog1").FileName = file;
+            MainProg.pconf.Send2FTPConfiguration[1].valueData = "ftp://127.0.0.1";
+            Ui.Click(Program, "exportConfigurationToolStripMenuItem_Click");
+            MainProg.pconf.Send2FTPConfiguration[1].valueData = "ftp://changed";
+            Ui.Click(Program, "importConfigurationToolStripMenuItem_Click");
+            Assert.AreEqual("ftp://127.0.0.1", MainProg.pconf.Send2FTPConfiguration[1].valueData);
+
+            ProgramConfig edited = ProgramConfig.Deserialize(file);
+            edited.Send2FileConfiguration[0].valueData = "yes";
+            ProgramConfig.Serialize(file, edited);
+            Ui.Click(Program, "importConfigurationToolStripMenuItem_Click");
+            StringAssert.Contains("Error reading active service flag! ToBool(yes) failed!", StatusText);
+            Assert.IsFalse(Program.ActiveServiceFile);
         }
 
         [Test]
@@ -73,6 +112,17 @@ namespace OP2001ScanWedge.Tests
                 ProgramConfig saved = ProgramConfig.Deserialize("config.xml");
                 Assert.AreEqual("German (Germany)", saved.LanguageName);
                 Assert.AreEqual(new CultureInfo("de-DE").DateTimeFormat.FullDateTimePattern, saved.LanguageDateFormat);
+
+                string shown = null;
+                OnDialog = delegate(Form form)
+                {
+                    shown = (string)Ui.Field<ListBox>(form, "CulturesList").SelectedItem;
+                    Ui.Click(form, "CtrolOK_Click");
+                    form.DialogResult = DialogResult.OK;
+                };
+                Ui.Click(Program, "dateFormatToolStripMenuItem_Click");
+                Assert.AreEqual("German (Germany)", shown, "reopened, the dialog shows the saved culture");
+                Assert.AreEqual("de-DE", Thread.CurrentThread.CurrentCulture.Name);
             }
             finally
             {

@@ -78,11 +78,11 @@ namespace OP2001ScanWedge.Tests
             MainProg.pconf.Send2FileConfiguration[3].valueData = Dir;
             MainProg.pconf.Send2FileConfiguration[4].valueData = "{Barcode};{BarcodeType};{SessionCounter}";
             Program.ActiveServiceFile = true;
-            Scan("4006381333931", "X-1,Code 39");
+            Scan("4006381333931", "X|1,Code 128");
             Ui.Click(Program, "ReadBarcodes_Click");
             Assert.AreEqual(2, Ui.Field<DataGridView>(Program, "dataGridViewBarcodes").Rows.Count);
-            Assert.AreEqual("4006381333931;EAN-13;1\r\nX-1;Code 39;1\r\n", File.ReadAllText(Path.Combine(Dir, "Barcodes.csv")));
-            StringAssert.Contains("Data logging finished successfully.", StatusText);
+            Assert.AreEqual("4006381333931;EAN-13;1\r\nX|1;Code 128;1\r\n", File.ReadAllText(Path.Combine(Dir, "Barcodes.csv")));
+            StringAssert.Contains(AppStrings.GetResText(12), StatusText);
             Assert.AreEqual(2, File.ReadAllLines(Memory).Length, "a manual read leaves the scanner memory as it is");
         }
 
