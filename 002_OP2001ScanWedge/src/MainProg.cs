@@ -1282,8 +1282,8 @@ namespace OP2001ScanWedge
             }
         }
 
-        // Mono's check box cells commit a click straight to the cell value and never report the
-        // cell dirty, so an Active box that changed value is saved from here as well.
+        // Mono's check box cells never report the cell dirty, so an Active box whose click
+        // dataLogOptionsGrid_CellContentClick committed is saved from here.
         private void dataLogOptionsGrid_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex != 0 || e.RowIndex < 0 || e.RowIndex > 5)
