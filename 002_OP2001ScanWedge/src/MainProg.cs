@@ -118,7 +118,10 @@ namespace OP2001ScanWedge
             scan = new ScannerWorker(this, dodaj, FillListBarcodes, ScannerConnectedStateChanged, ScannerEvent);
             if (pconf.A_RunMinimized == true)
             {
-                minimizeInTray();
+                // Application.Run shows the form after Load, so hide it once Shown is done. Mono maps a
+                // minimized form after such a Hide, so it is shown normal first.
+                WindowState = FormWindowState.Normal;
+                Shown += delegate { BeginInvoke(new MethodInvoker(minimizeInTray)); };
                 MenuItemRunMinimized.Checked = true;
             }
             else
@@ -1382,10 +1385,7 @@ namespace OP2001ScanWedge
         {
             saveFileDialog1.Filter = "O2001SSW Configuration|*.xml";
             saveFileDialog1.Title = "Save an O2001SSW Configuration";
-            saveFileDialog1.ShowDialog();
-
-            // If the file name is not an empty string open it for saving.
-            if (saveFileDialog1.FileName != "")
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 ProgramConfig.Serialize(saveFileDialog1.FileName, pconf);
             }
@@ -1512,6 +1512,7 @@ namespace OP2001ScanWedge
         {
             pconf.RaiseOnError = !onLogErrorBringToFrontToolStripMenuItem.Checked;
             onLogErrorBringToFrontToolStripMenuItem.Checked = pconf.RaiseOnError;
+            ProgramConfig.Serialize(@"config.xml", pconf);
         }
 
         private void dateFormatToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1735,9 +1736,7 @@ namespace OP2001ScanWedge
         {
             openFileDialog1.Filter = "O2001SSW Configuration|*.xml";
             openFileDialog1.Title = "Open O2001SSW Configuration file";
-            openFileDialog1.ShowDialog();
-
-            if (openFileDialog1.FileName != "")
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 pconf = ProgramConfig.Deserialize(openFileDialog1.FileName);
                 pconf.setParent(this);
@@ -1757,6 +1756,7 @@ namespace OP2001ScanWedge
                 dataLogOptionsGrid[0, 4].Value = ActiveServiceFTP;
                 ActiveServiceODBC = pconf.GetSeriveActive(pconf.Send2ODBCConfiguration);
                 dataLogOptionsGrid[0, 5].Value = ActiveServiceODBC;
+                ProgramConfig.Serialize(@"config.xml", pconf);
             }
 
         }

@@ -10,10 +10,18 @@ namespace OP2001ScanWedge.Tests
     [TestFixture]
     public class ConfigurationTests : ProgramFixture
     {
-        /// <summary>The export and import file dialogs keep the name the test gave them.</summary>
+        /// <summary>
+        /// How the export and import file dialogs are answered, by their own buttons (Mono's file
+        /// dialog reports Cancel when it is closed otherwise); OK keeps the name the test gave them.
+        /// </summary>
+        DialogResult FileDialogAnswer = DialogResult.OK;
+
         protected override DialogResult AnswerDialog(Form form, string text)
         {
-            return text.Contains("O2001SSW Configuration") ? DialogResult.OK : base.AnswerDialog(form, text);
+            if (!text.Contains("O2001SSW Configuration"))
+                return base.AnswerDialog(form, text);
+            ((Button)(FileDialogAnswer == DialogResult.OK ? form.AcceptButton : form.CancelButton)).PerformClick();
+            return DialogResult.None;
         }
 
         [Test]
@@ -65,6 +73,7 @@ namespace OP2001ScanWedge.Tests
             MainProg.pconf.Send2FTPConfiguration[1].valueData = "ftp://changed";
             Ui.Click(Program, "importConfigurationToolStripMenuItem_Click");
             Assert.AreEqual("ftp://127.0.0.1", MainProg.pconf.Send2FTPConfiguration[1].valueData);
+            Assert.AreEqual("ftp://127.0.0.1", ProgramConfig.Deserialize("config.xml").Send2FTPConfiguration[1].valueData);
 
             ProgramConfig edited = ProgramConfig.Deserialize(file);
             edited.Send2FileConfiguration[0].valueData = "yes";
@@ -72,6 +81,30 @@ namespace OP2001ScanWedge.Tests
             Ui.Click(Program, "importConfigurationToolStripMenuItem_Click");
             StringAssert.Contains("Error reading active service flag! ToBool(yes) failed!", StatusText);
             Assert.IsFalse(Program.ActiveServiceFile);
+        }
+
+        [Test]
+        public void CancelledImportAndExportChangeNothing()
+        {
+            Start();
+            FileDialogAnswer = DialogResult.Cancel;
+            MainProg.pconf.Send2FTPConfiguration[1].valueData = "ftp://127.0.0.1";
+            ProgramConfig.Serialize("config.xml", MainProg.pconf);
+            string saved = File.ReadAllText("config.xml");
+            Ui.Click(Program, "importConfigurationToolStripMenuItem_Click");
+            Ui.Click(Program, "exportConfigurationToolStripMenuItem_Click");
+            FileDialogAnswer = DialogResult.OK; // NUnit keeps one fixture for all its tests
+            Assert.AreEqual("ftp://127.0.0.1", MainProg.pconf.Send2FTPConfiguration[1].valueData);
+            Assert.AreEqual(saved, File.ReadAllText("config.xml"));
+            Assert.IsFalse(File.Exists("opn2001ssw.xml"));
+        }
+
+        [Test]
+        public void LogErrorBringToFrontIsSaved()
+        {
+            Start();
+            Ui.Click(Program, "onLogErrorBringToFrontToolStripMenuItem_Click");
+            Assert.IsFalse(ProgramConfig.Deserialize("config.xml").RaiseOnError);
         }
 
         [Test]

@@ -39,6 +39,18 @@ namespace OP2001ScanWedge.Tests
         }
 
         [Test]
+        public void RunMinimizedStartsInTheTrayAndTheIconShowsTheWindow()
+        {
+            MainProg.pconf.A_RunMinimized = true;
+            ProgramConfig.Serialize("config.xml", MainProg.pconf);
+            MainProg.pconf = ProgramConfig.Deserialize("config.xml");
+            Start();
+            Assert.IsFalse(Program.Visible);
+            Ui.Call(Program, "nico_Click", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Assert.IsTrue(Program.Visible);
+        }
+
+        [Test]
         public void RegisterWithAMadeUpCodeSavesItAndIsRefused()
         {
             // The installer creates the common data folder.
