@@ -1262,19 +1262,7 @@ namespace OP2001ScanWedge
                 {
                     flag = true;
                 }
-                if (0 == selRowIndex)
-                   ActiveServiceFile = flag;
-                if (1 == selRowIndex)
-                   ActiveServiceKeys = flag;
-                if (2 == selRowIndex)
-                   ActiveServiceWEB = flag;
-                if (3 == selRowIndex)
-                   ActiveServiceEmail = flag;
-                if (4 == selRowIndex)
-                   ActiveServiceFTP = flag;
-                if (5 == selRowIndex)
-                   ActiveServiceODBC = flag;
-                ProgramConfig.Serialize(@"config.xml", pconf);
+                SetActiveService(selRowIndex, flag);
                 try
                 {
                     Thread.Sleep(100);
@@ -1293,19 +1281,24 @@ namespace OP2001ScanWedge
                 return;
             bool flag = "True".Equals(Convert.ToString(dataLogOptionsGrid[0, e.RowIndex].Value));
             bool[] active = { ActiveServiceFile, ActiveServiceKeys, ActiveServiceWEB, ActiveServiceEmail, ActiveServiceFTP, ActiveServiceODBC };
-            if (active[e.RowIndex] == flag)
-                return;
-            if (0 == e.RowIndex)
+            if (active[e.RowIndex] != flag)
+                SetActiveService(e.RowIndex, flag);
+        }
+
+        // Switches the logging service of an Active box's row and saves the configuration.
+        private void SetActiveService(int selRowIndex, bool flag)
+        {
+            if (0 == selRowIndex)
                ActiveServiceFile = flag;
-            if (1 == e.RowIndex)
+            if (1 == selRowIndex)
                ActiveServiceKeys = flag;
-            if (2 == e.RowIndex)
+            if (2 == selRowIndex)
                ActiveServiceWEB = flag;
-            if (3 == e.RowIndex)
+            if (3 == selRowIndex)
                ActiveServiceEmail = flag;
-            if (4 == e.RowIndex)
+            if (4 == selRowIndex)
                ActiveServiceFTP = flag;
-            if (5 == e.RowIndex)
+            if (5 == selRowIndex)
                ActiveServiceODBC = flag;
             ProgramConfig.Serialize(@"config.xml", pconf);
         }
