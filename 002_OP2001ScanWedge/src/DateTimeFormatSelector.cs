@@ -3,9 +3,10 @@
  * sample, and commits the choice on OK. The constructor fills the list with specific cultures (one
  * entry per English name), preselects the saved name and seeds the text box and the static fields
  * from MainProg.pconf. Choosing a list entry updates the static LanguageName, LanguageDateFormat
- * and LanguageDateLCID. Apply copies the typed pattern into those statics. OK writes them to
- * config.xml and puts a culture with that pattern on the current thread. OK saves only what the
- * statics hold, so a typed pattern reaches the configuration only after Apply has run.
+ * and LanguageDateLCID. Apply copies the typed pattern, if well formed, into those statics. OK
+ * writes them to config.xml and puts a culture with that pattern on the current thread. OK saves
+ * only what the statics hold, so a typed pattern reaches the configuration only after Apply has
+ * run.
  */
 using System; 
 using System.Drawing; 
@@ -51,9 +52,10 @@ namespace OP2001ScanWedge
 		/// </summary>
 		CultureInfo[] cinfo=CultureInfo.GetCultures(CultureTypes.SpecificCultures);
 		/// <summary>
-		/// Stays null until a list selection fires; Apply reads its Calendar and OK reads its LCID.
+		/// The thread culture, as for the custom entry, until a list selection fires; Apply reads
+		/// its Calendar and OK reads its LCID.
 		/// </summary>
-		CultureInfo SelectedCI=null;
+		CultureInfo SelectedCI=Thread.CurrentThread.CurrentCulture;
 		public DateTimeFormatSelector()
 		{
 			//
@@ -251,8 +253,16 @@ namespace OP2001ScanWedge
 		private void CtrlApply_Click(object sender, System.EventArgs e)
 		{
 			// Re-renders the sample with the typed pattern, then commits that pattern to the
-			// statics.
-			SampleDate.Text=SelectedCI.Calendar.AddSeconds(DateTime.Now,1).ToString(textBoxFormat.Text,SelectedCI);
+			// statics. A malformed pattern shows its error as the sample and is not committed.
+			try
+			{
+				SampleDate.Text=SelectedCI.Calendar.AddSeconds(DateTime.Now,1).ToString(textBoxFormat.Text,SelectedCI);
+			}
+			catch (FormatException ex)
+			{
+				SampleDate.Text=ex.Message;
+				return;
+			}
 			LanguageName=CulturesList.Text;
 			LanguageDateFormat=textBoxFormat.Text;
 			int indx=CulturesList.Items.IndexOf(LanguageName);

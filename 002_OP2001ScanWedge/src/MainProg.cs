@@ -519,7 +519,7 @@ namespace OP2001ScanWedge
                     if (devType == DBT_DEVTYP_PORT)
                     {
                         DEV_BROADCAST_PORT port = (DEV_BROADCAST_PORT)Marshal.PtrToStructure(m.LParam, typeof(DEV_BROADCAST_PORT));
-                        string portName = Marshal.PtrToStringUni(new IntPtr(m.LParam.ToInt32() + Marshal.SizeOf(typeof(DEV_BROADCAST_PORT))));
+                        string portName = Marshal.PtrToStringUni(new IntPtr(m.LParam.ToInt64() + Marshal.SizeOf(typeof(DEV_BROADCAST_PORT)))); // ToInt64: a 64-bit address does not fit an int
                         if (m.WParam.ToInt32() == DBT_DEVICEARRIVAL)
                         {
                             try
@@ -596,7 +596,7 @@ namespace OP2001ScanWedge
                                     scan.Disconnect();
                                     if (pconf.A_AutoDownloadBarcodes)
                                     {
-                                        scan.Connect(opticonOnComPort);
+                                        scan.Connect(pconf.ManualSelectedCOMPort);
                                     }
                                     else
                                     {
@@ -643,13 +643,13 @@ namespace OP2001ScanWedge
                         }
                     }
                 }
-                else
+            }
+            else
+            {
+                if (m.Msg == WM_QUERYENDSESSION)
                 {
-                    if (m.Msg == WM_QUERYENDSESSION)
-                    {
-                        systemShutdown = true;
-                        base.WndProc(ref m);
-                    }
+                    systemShutdown = true;
+                    base.WndProc(ref m);
                 }
             }
         }
@@ -668,6 +668,7 @@ namespace OP2001ScanWedge
                 IntPtr buffer = Marshal.AllocHGlobal(size);
                 Marshal.StructureToPtr(dbi, buffer, true);
                 IntPtr r = Win32.RegisterDeviceNotification(this.Handle, buffer, 0);
+                Marshal.FreeHGlobal(buffer);
                 if (r == IntPtr.Zero)
                     dodaj(Win32.GetLastError().ToString());
             }
@@ -1012,6 +1013,7 @@ namespace OP2001ScanWedge
             {
                 try
                 {
+                    opticonOnComPort = 0;
                     for (int x = 0; x < prtCntFound; x++)
                     {
                         if (strPortDescriptions[x].ToUpper().Contains("OPTICON"))

@@ -163,10 +163,12 @@ namespace OP2001ScanWedge {
         public static void Serialize(string file, OPN2001Config c)
         {
             XmlSerializer ser = new XmlSerializer(c.GetType());
-            StreamWriter fileSer = File.CreateText(file);
-            ser.Serialize(fileSer, c);
-            fileSer.Flush();
-            fileSer.Close();
+            using (StreamWriter fileSer = File.CreateText(file))
+            {
+                ser.Serialize(fileSer, c);
+                fileSer.Flush();
+                fileSer.Close();
+            }
         }
 
         /// <summary>
@@ -176,10 +178,12 @@ namespace OP2001ScanWedge {
         public static OPN2001Config Deserialize(string file)
         {
             XmlSerializer ser = new XmlSerializer(typeof(OPN2001Config));
-            StreamReader fileSer = File.OpenText(file);
             OPN2001Config c;
-            c = (OPN2001Config)ser.Deserialize(fileSer);
-            fileSer.Close();
+            using (StreamReader fileSer = File.OpenText(file))
+            {
+                c = (OPN2001Config)ser.Deserialize(fileSer);
+                fileSer.Close();
+            }
             return c;
         }
 

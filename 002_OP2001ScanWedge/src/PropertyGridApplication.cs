@@ -3,8 +3,8 @@
  * into the caller's array, and can run each output route against sample scans. The caller builds
  * the form, calls loadConfiguration with the entries, then shows it. loadConfiguration turns each
  * entry into one grid item, picks an editor for it by entry type, and keeps the entry in the
- * item's Tag. OK calls saveCurrentConfiguration, which copies every grid value back into config by
- * index. The test handlers work on a copy of config, filled from the grid, and use the table of
+ * item's Tag. OK calls saveCurrentConfiguration, which copies every grid value back into that
+ * entry of config. The test handlers work on a copy of config, filled from the grid, and use the table of
  * ten sample scans that the Load event builds.
  */
 using System;
@@ -164,10 +164,11 @@ namespace OP2001ScanWedge
         }
 
         /// <summary>
-        /// Grid item i is written to config[i], so grid order is taken to match the config array.
-        /// Values are stored through ToString, so a bool becomes "True" or "False", and an int such
-        /// as 5 becomes "5", both of which parse again on the next load. If an item throws, the
-        /// items before it stay written, and the message box is the only sign of the failure.
+        /// Each grid item is written back to the config slot of the entry in its Tag, so null
+        /// entries that the load skipped stay where they are. Values are stored as text, so a bool
+        /// becomes "True" or "False", an int such as 5 becomes "5", both of which parse again on
+        /// the next load, and a null value becomes "". If an item throws, the items before it stay
+        /// written, and the message box is the only sign of the failure.
         /// </summary>
         public void saveCurrentConfiguration()
         {
@@ -176,8 +177,8 @@ namespace OP2001ScanWedge
                 for (int i = 0; i < CtrlProperties.Item.Count; i++)
                 {
                     PropertyGridStavka xtmp = (PropertyGridStavka)CtrlProperties.Item[i].Tag;
-                    xtmp.valueData = CtrlProperties.Item[i].Value.ToString();
-                    config[i] = xtmp;
+                    xtmp.valueData = Convert.ToString(CtrlProperties.Item[i].Value);
+                    config[Array.IndexOf(config, xtmp)] = xtmp;
                 }
     
             }
@@ -245,7 +246,8 @@ namespace OP2001ScanWedge
             {
                 cnp.Value = a.CtrlList.SelectedItem.ToString();    // Returns the selected item
             }
-            
+            a.Dispose();
+
             return cnp.Value;
 
         }
@@ -263,6 +265,7 @@ namespace OP2001ScanWedge
 
             a.Text = "Edit " + cnp.Name;
             a.ShowDialog();
+            a.Dispose();
             return cnp.Value;
         }
 

@@ -346,6 +346,13 @@ namespace OP2001ScanWedge
       InitializeComponent();
     }
 
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && components != null)
+        components.Dispose();
+      base.Dispose(disposing);
+    }
+
     private void PropGridDlgPlus_Load(object sender, EventArgs e) {
       timerReadData.Enabled = true;
     
@@ -392,7 +399,7 @@ namespace OP2001ScanWedge
 
 
             {
-              if (string.Format("{0}", paramValue[0]).Equals("0"))
+              if (string.Format("{0}", paramValue[currentProp.ParamNumber]).Equals("0"))
               {
                 Properties.Item.Add(string.Format("{0}", currentProp.Parameter), ParamInfo.OPN_BoolEnabledDisabled.Disabled, false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
               }
@@ -409,51 +416,51 @@ namespace OP2001ScanWedge
               if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListUPCAddons)
               {
                 string[] aa = { "0=No Addon", "1=Addon Only", "2=Both" };
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), aa[(int)paramValue[0]], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), aa[(int)paramValue[currentProp.ParamNumber]], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
                 Properties.Item[Properties.Item.Count - 1].Choices = new PropertyGridPlusNS.CustomChoices(aa, true);
                 Properties.Item[Properties.Item.Count - 1].DefaultValue = aa[(int)currentProp.ListProp];
               }
 
               else if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListUPCPreambles)
               {
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_UPC_Preambles)paramValue[0], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_UPC_Preambles)paramValue[currentProp.ParamNumber], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
                 Properties.Item[Properties.Item.Count - 1].DefaultValue = (ParamInfo.OPN_UPC_Preambles)currentProp.ListProp;
               }
 
               else if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListRejectRedundant)
               {
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_RejectRedundant)paramValue[0], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_RejectRedundant)paramValue[currentProp.ParamNumber], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
                 Properties.Item[Properties.Item.Count - 1].DefaultValue = (ParamInfo.OPN_RejectRedundant)currentProp.ListProp;
               }
               else if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListDeleteOps)
               {               
-                  Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_DeleteOps)paramValue[0], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                  Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_DeleteOps)paramValue[currentProp.ParamNumber], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
                   Properties.Item[Properties.Item.Count - 1].DefaultValue = (ParamInfo.OPN_DeleteOps)currentProp.ListProp;
               }
               else if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListGoodDecode)
               {
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_GoodDecodeTiming)paramValue[0], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_GoodDecodeTiming)paramValue[currentProp.ParamNumber], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
                 Properties.Item[Properties.Item.Count - 1].DefaultValue = (ParamInfo.OPN_GoodDecodeTiming)currentProp.ListProp;
               }
               else if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListGS1Databar)
               {
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_GS1Databar)paramValue[0], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_GS1Databar)paramValue[currentProp.ParamNumber], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
                 Properties.Item[Properties.Item.Count - 1].DefaultValue = (ParamInfo.OPN_GS1Databar)currentProp.ListProp;
               }
               else if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListLaserMode)
               {
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_LaserModes)paramValue[0], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (ParamInfo.OPN_LaserModes)paramValue[currentProp.ParamNumber], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
                 Properties.Item[Properties.Item.Count - 1].DefaultValue = (ParamInfo.OPN_LaserModes)currentProp.ListProp;
               }
               //------------------------------
               else if (currentProp.ParamEnumType == ParamInfo.OPNParamType.NumericRange) {
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (int)paramValue[0], false, "OPN-2001 Scanner Properties", currentProp.Descriptor + string.Format("\r\nAccepted Range: {0} to {1}", currentProp.LowRange, currentProp.HiRange), true);
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), (int)paramValue[currentProp.ParamNumber], false, "OPN-2001 Scanner Properties", currentProp.Descriptor + string.Format("\r\nAccepted Range: {0} to {1}", currentProp.LowRange, currentProp.HiRange), true);
                 Properties.Item[Properties.Item.Count - 1].DefaultValue = (int)currentProp.ListProp;
               }
               
 
               else {
-                 Properties.Item.Add(string.Format("{0}", currentProp.Parameter), string.Format("{0}", paramValue[0]), false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                 Properties.Item.Add(string.Format("{0}", currentProp.Parameter), string.Format("{0}", paramValue[currentProp.ParamNumber]), false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
               }
             }
 
@@ -535,12 +542,12 @@ namespace OP2001ScanWedge
           if (cp.Value != null)
           {
             msg = " Value: " + cp.Value.ToString();
-            if (cp.Tag is int)
+            ParamInfo info = cp.Tag as ParamInfo;
+            if (info != null && info.ParamEnumType == ParamInfo.OPNParamType.NumericRange)
             {
-              int iMin = (int)cp.Tag;
-              if (iMin < (int)cp.Value)
+              if ((int)cp.Value < info.LowRange || (int)cp.Value > info.HiRange)
               {
-                cp.Value = e.OldValue; // Set to old value (Can not be > iMin)
+                cp.Value = e.OldValue; // Set to old value (must stay in the accepted range)
               }
             }
             if (e.OldValue != null) msg += "; Previous: " + e.OldValue.ToString();

@@ -240,7 +240,7 @@ namespace OP2001ScanWedge
 						}
 					}
 				
-					else if(stavka.PropertyItemType ==  PropItemType.ComboBox || stavka.PropertyItemType ==  PropItemType.ComboBox_1)
+					else if(stavka.PropertyItemType ==  PropItemType.ComboBox || stavka.PropertyItemType ==  PropItemType.ComboBox_1 || stavka.PropertyItemType ==  PropItemType.WindowFinderComboLiveOptions)
 					{
 						string testTypes = (stavka.DropDownMemberValues);
 						string[] testChoice = testTypes.Split('|');
@@ -249,7 +249,7 @@ namespace OP2001ScanWedge
 						{
 							if(val.ToString().Equals(testChoice[i1]))
 							{
-								if(stavka.PropertyItemType ==  PropItemType.ComboBox)
+								if(stavka.PropertyItemType !=  PropItemType.ComboBox_1)
 									stavka.CurrentValue = i1;
 								else
 									stavka.CurrentValue = i1+1;
@@ -273,7 +273,7 @@ namespace OP2001ScanWedge
 					}
 					
 
-					config[idx] = stavka;
+					config[Array.IndexOf(config, stavka)] = stavka;
 					if(false == saveToFile)
 					{
 						anyError = !_mainProg.scan.SetProperty(stavka.ParamNumber, stavka.CurrentValue);
@@ -289,6 +289,7 @@ namespace OP2001ScanWedge
 			catch(Exception e1)
 			{
 				MessageBox.Show("Error encountered!\nUnable to configure scanner!\n"+e1.Message);
+				anyError = true;
 			}
 			ScanLabel.Text = "Param list complete.";
 			if(false == saveToFile && false == anyError)
@@ -369,6 +370,7 @@ namespace OP2001ScanWedge
             {
                 item.Value = wf.CtrlList.SelectedItem.ToString();
             }
+            wf.Dispose();
 
             return item.Value;
         }
@@ -382,6 +384,7 @@ namespace OP2001ScanWedge
             TextEditor ts = new TextEditor("Enter value for"+item.Name, item);
             ts.Text = "Edit "+item.Name;
             ts.ShowDialog();
+            ts.Dispose();
             return item.Value;
         }
 		

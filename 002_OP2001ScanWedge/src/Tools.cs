@@ -19,6 +19,7 @@ public static class Tools
 			proc.StartInfo.UseShellExecute = true; 
 			proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal; 
 			proc.Start();
+			proc.Dispose();
 		}
 	}
 }

@@ -4,8 +4,8 @@
  * each of the program's text codes with a neutral placeholder naming the code ("#9"; the
  * computer id of code 100 is computed), always refuses the licence (the program stays in evaluation
  * mode) and lists serial ports: /dev/ttyS0-3 where present, and the stand-in OPN-2001 scanner on
- * COM<OPN2001SIM_PORT> (default 7). Built with gcc as libPinvokeLib.so, which Mono's DllImport
- * finds for "PinvokeLib.dll".
+ * COM<OPN2001SIM_PORT> (default 7; 0 leaves it unplugged). Built with gcc as libPinvokeLib.so,
+ * which Mono's DllImport finds for "PinvokeLib.dll".
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -82,6 +82,7 @@ int FindSerialComm(int *slots, const char **names, const char **descriptions, in
 			count = add_port(slots, names, descriptions, count, size, i + 1, description);
 		}
 	}
-	count = add_port(slots, names, descriptions, count, size, sim_port ? atoi(sim_port) : 7, "Opticon OPN-2001 USB Serial (stand-in)");
+	if (!sim_port || atoi(sim_port) > 0) /* OPN2001SIM_PORT=0: the scanner is unplugged */
+		count = add_port(slots, names, descriptions, count, size, sim_port ? atoi(sim_port) : 7, "Opticon OPN-2001 USB Serial (stand-in)");
 	return count;
 }

@@ -165,6 +165,45 @@ namespace OP2001ScanWedge.Tests
         }
     
         [Test]
+        public void DateFormatTakesATypedPatternWhenTheSavedCultureIsNotListed()
+        {
+            MainProg.pconf.LanguageName = "Culture of another computer";
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            DateTimeFormatSelector selector = new DateTimeFormatSelector();
+            TextBox format = Ui.Field<TextBox>(selector, "textBoxFormat");
+            try
+            {
+                format.Text = "dd.MM.yyyy 'h";
+                Ui.Click(selector, "CtrlApply_Click");
+                Assert.AreEqual("yyyy-MM-dd HH:mm:ss", DateTimeFormatSelector.LanguageDateFormat, "a malformed pattern is not taken");
+                format.Text = "dd.MM.yyyy";
+                Ui.Click(selector, "CtrlApply_Click");
+                Ui.Click(selector, "CtrolOK_Click");
+                Assert.AreEqual("dd.MM.yyyy", ProgramConfig.Deserialize("config.xml").LanguageDateFormat);
+            }
+            finally
+            {
+                selector.Dispose();
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
+        }
+
+        [Test]
+        public void ConfigureDialogWritesEachEntryBackToItsOwnSlot()
+        {
+            PropertyGridStavka[] config = { null, new PropertyGridStavka("Service Active", "False", "", PropertyGridItemType.Boolean), new PropertyGridStavka("Host", "a", "") };
+            PropertyGridApplication dialog = new PropertyGridApplication(null, "");
+            dialog.loadConfiguration(config, "Group");
+            dialog.CtrlProperties.Item[1].Value = "b";
+            dialog.saveCurrentConfiguration();
+            dialog.Dispose();
+            Assert.IsNull(config[0]);
+            Assert.AreEqual("False", config[1].valueData);
+            Assert.AreEqual("b", config[2].valueData);
+        }
+
+        [Test]
         public void EncryptedConfigurationReadsBackAndStaysEncrypted()
         {
             MainProg.keyex = new System.Text.UnicodeEncoding().GetBytes("K3y-0PN2");

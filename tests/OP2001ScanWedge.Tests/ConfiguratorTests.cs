@@ -75,6 +75,35 @@ namespace OP2001ScanWedge.Tests
         }
 
         [Test]
+        public void AFailureWhileSendingIsNotReportedAsSuccess()
+        {
+            Open();
+            Item(dialog, "Code 39").Value = null;
+            dialog.SaveCurrentConfiguration(false, "");
+            StringAssert.StartsWith("Error encountered!", Dialogs[0]);
+            Assert.AreEqual(1, Dialogs.Count, "no success message follows");
+        }
+
+        [Test]
+        public void SavingKeepsEachEntryInItsSlotAndStoresLiveOptionChoices()
+        {
+            OPN2001Config config = new OPN2001Config();
+            config.CurrentConfiguration = new PropertyStavka[] {
+                null,
+                new PropertyStavka("Laser Mode", 5, "", PropItemType.WindowFinderComboLiveOptions, 0, "Normal|Aiming Help|Small Laser"),
+                new PropertyStavka("Buzzer Volume", BuzzerVolume, "", PropItemType.NumericRange, 0, 5, 1) };
+            dialog = new ScanerConfigurator(Start());
+            Assert.IsTrue(dialog.loadConfiguration(config, "OPN2001 Configuration"));
+            Assert.IsTrue(Ui.WaitFor(() => dialog.CtrlProperties.Item.Count > 0, 5000));
+            Item(dialog, "Laser Mode").Value = "Small Laser";
+            dialog.SaveCurrentConfiguration(true, Path.Combine(Dir, "scanner.xml"));
+            CollectionAssert.IsEmpty(Dialogs);
+            Assert.IsNull(config.CurrentConfiguration[0]);
+            Assert.AreEqual(2, config.CurrentConfiguration[1].CurrentValue);
+            Assert.AreEqual("Buzzer Volume", config.CurrentConfiguration[2].key);
+        }
+
+        [Test]
         public void ResetToFactoryDefaultsRestoresAndRereadsTheScanner()
         {
             Open();

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -42,6 +44,38 @@ namespace OP2001ScanWedge.Tests
             Ui.Click(Program, "findOPN2001ScannerPortToolStripMenuItem_Click");
             StringAssert.Contains("COM7 - Opticon OPN-2001", StatusText);
             StringAssert.Contains("OPN-2001 scanner found on: COM7", StatusText);
+
+            Environment.SetEnvironmentVariable("OPN2001SIM_PORT", "0"); // the scanner is unplugged
+            Ui.Click(Program, "displayAvailableCOMPortsToolStripMenuItem_Click");
+            Ui.Click(Program, "findOPN2001ScannerPortToolStripMenuItem_Click");
+            Assert.AreEqual(0, Program.opticonOnComPort);
+            StringAssert.EndsWith("OPN-2001 not found.", StatusText);
+        }
+
+        [Test]
+        public void ReplugOfTheManualPortReconnectsThatPort()
+        {
+            MainProg.pconf.A_AutoFindScanner = false;
+            MainProg.pconf.ManualSelectedCOMPort = 7;
+            MainProg.pconf.A_AutoDownloadBarcodes = true;
+            Start();
+            Environment.SetEnvironmentVariable("OPN2001SIM_PORT", "5"); // the port list names an Opticon on COM5
+            byte[] name = Encoding.Unicode.GetBytes("COM7\0");
+            IntPtr broadcast = Marshal.AllocHGlobal(12 + name.Length); // DEV_BROADCAST_PORT and its name
+            Marshal.WriteInt32(broadcast, 0, 12 + name.Length);
+            Marshal.WriteInt32(broadcast, 4, 3);
+            Marshal.WriteInt32(broadcast, 8, 0);
+            Marshal.Copy(name, 0, broadcast + 12, name.Length);
+            try
+            {
+                Ui.Call(Program, "WndProc", Message.Create(Program.Handle, 0x0219, (IntPtr)0x8000, broadcast));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(broadcast);
+            }
+            Assert.IsTrue(Program.scan.GetConnectedState, StatusText);
+            Assert.AreEqual(7, Program.scan.GetConnectedPort);
         }
 
         [Test]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -48,6 +49,22 @@ namespace OP2001ScanWedge.Tests
             Assert.IsFalse(Program.Visible);
             Ui.Call(Program, "nico_Click", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             Assert.IsTrue(Program.Visible);
+        }
+
+        [Test]
+        public void EndSessionQueryMarksTheSystemShutdown()
+        {
+            Start();
+            FieldInfo shutdown = typeof(MainProg).GetField("systemShutdown", BindingFlags.NonPublic | BindingFlags.Static);
+            try
+            {
+                Ui.Call(Program, "WndProc", Message.Create(Program.Handle, 0x0011, IntPtr.Zero, IntPtr.Zero));
+                Assert.IsTrue((bool)shutdown.GetValue(null), "closing now ends the program instead of hiding it");
+            }
+            finally
+            {
+                shutdown.SetValue(null, false);
+            }
         }
 
         [Test]

@@ -68,8 +68,9 @@ namespace WinHelpLib
 			// (200,150) gives (200,150).
 			popup.pt.x				= ctrl.PointToScreen(new System.Drawing.Point()).X; 
 			popup.pt.y				= ctrl.PointToScreen(new System.Drawing.Point()).Y; 
-			popup.clrForeground		= 0; 
-			popup.clrBackground		= 0; 
+			// -1 asks for the default colours.
+			popup.clrForeground		= unchecked((uint)-1); 
+			popup.clrBackground		= unchecked((uint)-1); 
 			popup.rcMargins			= new Rect(); 
 			// A 10-pixel margin on every side of the popup text.
 			popup.rcMargins.left    = 10; 
@@ -79,11 +80,12 @@ namespace WinHelpLib
 
 			
 			// HtmlHelp takes a raw pointer, so the struct is copied into unmanaged memory; the
-			// buffer is new, so nothing old needs deleting.
+			// buffer is new, so nothing old needs deleting. Its strings are freed with it.
 			IntPtr ptrPopup			= Marshal.AllocHGlobal( Marshal.SizeOf( popup ) ); 
 			Marshal.StructureToPtr(popup, ptrPopup, false );
 				
 			IntPtr pos				= HtmlHelp(ctrl.Handle, sHelpFileName + "::/" + sCSStreamName, HH_DISPLAY_TEXT_POPUP, ptrPopup); 
+			Marshal.DestroyStructure(ptrPopup, typeof(HH_POPUP));
 			Marshal.FreeHGlobal(ptrPopup); 
 	
 		} 
