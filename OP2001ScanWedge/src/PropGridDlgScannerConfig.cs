@@ -8,7 +8,7 @@ using OP2001ScanWedge;
 
 namespace OP2001ScanWedge
 {
-  public class SSSTTTAAARRRAAAPropGridDlgScannerConfig : Form
+  public class PropGridDlgScannerConfig : Form
   {
     [Serializable]
     public enum MyEnum { FirstEntry, SecondEntry, ThirdEntry };
@@ -341,7 +341,7 @@ namespace OP2001ScanWedge
     private System.Windows.Forms.Button CtrlLoadCfgFromFile;
     private System.Windows.Forms.Button CtrlSaveCfgToFile;
 
-    public SSSTTTAAARRRAAAPropGridDlgScannerConfig()
+    public PropGridDlgScannerConfig()
     {
       InitializeComponent();
     }
