@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace OPNConnector
 {
-	[ComImport, ComSourceInterfaces("OPNConnector.OPN2001CtlEvents\0\0"), TypeLibType((short) 2), Guid("B380A276-ABFC-4B3E-863C-C59FE840443C"), ClassInterface((short) 0)]
+	[ComImport, ComSourceInterfaces("OPNConnector.OPN2001CtlEvents\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("B380A276-ABFC-4B3E-863C-C59FE840443C"), ClassInterface(ClassInterfaceType.None)]
 	public class OPN2001CtlClass : IOPN2001Ctl, OPN2001Ctl, OPN2001CtlEvents_Event
 	{
 		// Methods
@@ -101,17 +101,17 @@ namespace OPNConnector
 		public virtual extern event OPN2001CtlEvents_OnCommunicationErrorEventHandler OnCommunicationError;
 	}
 
-	[ComImport, InterfaceType((short) 2), TypeLibType((short) 0x1010), Guid("6C31F93E-8927-439B-AC9C-F35E807B995F")]
+	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FHidden), Guid("6C31F93E-8927-439B-AC9C-F35E807B995F")]
 	public interface OPN2001CtlEvents
 	{
-		[TypeLibFunc((short) 2)]
+		[TypeLibFunc(TypeLibFuncFlags.FSource)]
 		[DispId(1)]
 		void NewDataAvailableNotification([In] int ComPort, [In] int NumBarcodesRead);
 		[DispId(2)]
-		[TypeLibFunc((short) 2)]
+		[TypeLibFunc(TypeLibFuncFlags.FSource)]
 		void OnBarcodeDataReceived([In] int ComPort, [In] int NumBarcodesRead, [In] Array ppsaData);
 		[DispId(3)]
-		[TypeLibFunc((short) 2)]
+		[TypeLibFunc(TypeLibFuncFlags.FSource)]
 		void OnCommunicationError([In] int ComPort, [In] int ErrorCode, [In, MarshalAs(UnmanagedType.BStr)] string ErrorDescription, [In, MarshalAs(UnmanagedType.BStr)] string Operation);
 	}
 

@@ -14,7 +14,7 @@ namespace OPNConnector
 	{
 	}
 
-	[ComVisible(false), ComEventInterface(typeof(OPN2001CtlEvents), typeof(OPN2001CtlEvents_EventProvider)), TypeLibType((short) 0x10)]
+	[ComVisible(false), ComEventInterface(typeof(OPN2001CtlEvents), typeof(OPN2001CtlEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden)]
 	public interface OPN2001CtlEvents_Event
 	{
 		event OPN2001CtlEvents_NewDataAvailableNotificationEventHandler NewDataAvailableNotification;

@@ -41,7 +41,7 @@ namespace OPNConnector
             // A failure HRESULT here surfaces as an exception before either field is assigned, so
             // a later add simply retries Init.
             m_ConnectionPointContainer.FindConnectionPoint(ref _uuid, out pConnectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)pConnectionPoint;
+            m_ConnectionPoint = pConnectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
 
