@@ -204,7 +204,6 @@ namespace OP2001ScanWedge
             PopraviLogButtonsSize(null, null);
             try
             {
-                StringBuilder x = new StringBuilder(256);
                 dodaj("Commlib Version: " + scan.GetDllVersion());
             }
             finally
@@ -1332,10 +1331,6 @@ namespace OP2001ScanWedge
             {
                 dt.Rows.Add("BARCODEVAL", DateTime.Now, "EAN-13");
             }
-            ConfigAttibutes ca = new ConfigAttibutes();
-            DataLoggerClass XLS = new DataLoggerClass(this, ca);
-            string dateFormat = "yyyy-MM-dd-dddd_hh-mm-ss-tt";
-            string ssss = string.Format("Barcodes-{0:" + dateFormat + "}.xls", DateTime.Now);
         }
 
 
@@ -1529,12 +1524,10 @@ namespace OP2001ScanWedge
 
             try
             {
-                var col = dataGridViewBarcodes.Columns[e.ColumnIndex];
                 DataTable t = (DataTable)dataGridViewBarcodes.DataSource;
                 if (t.Columns[e.ColumnIndex].DataType == typeof(DateTime))
                 {
-                    DateTime d0 = (DateTime)e.Value;
-                    e.Value = d0.ToString(pconf.LanguageDateFormat, DateTimeFormatSelector.ActiveCulture);
+                    e.Value = ((DateTime)e.Value).ToString(pconf.LanguageDateFormat, DateTimeFormatSelector.ActiveCulture);
                     e.FormattingApplied = true;
                 }
                 else
@@ -1556,8 +1549,7 @@ namespace OP2001ScanWedge
         {
             if (this.InvokeRequired || calledFromPollingFnc)
             {
-                ActivateLoggingExDelegate d = ptrActivateLogging;
-                return (bool)this.Invoke(d, new object[] { dt, MainFrm, calledFromPollingFnc });
+                return (bool)this.Invoke(ptrActivateLogging, new object[] { dt, MainFrm, calledFromPollingFnc });
             }
             else
             {
@@ -1567,25 +1559,25 @@ namespace OP2001ScanWedge
         public static bool ActivateLoggingEx(DataTable dt, MainProg MainFrm, bool calledFromPollingFnc)
         {
             SessionCounter++;
-            DataColumn sznmol = dt.Columns.Add("SessionCounter", typeof(int));
-            sznmol.DefaultValue = SessionCounter;
+            DataColumn sessionCounterColumn = dt.Columns.Add("SessionCounter", typeof(int));
+            sessionCounterColumn.DefaultValue = SessionCounter;
 
             DataColumn sysTime = dt.Columns.Add("SysTime", typeof(DateTime));
             sysTime.DefaultValue = DateTime.Now;
 
-            DataColumn barcc = dt.Columns.Add("BarcodeCount", typeof(int));
-            barcc.DefaultValue = dt.Rows.Count;
+            DataColumn barcodeCountColumn = dt.Columns.Add("BarcodeCount", typeof(int));
+            barcodeCountColumn.DefaultValue = dt.Rows.Count;
 
             DataRow dr;
-            int ordinalSNMOL = dt.Columns["SessionCounter"].Ordinal;
-            int ordinalDT = dt.Columns["SysTime"].Ordinal;
-            int ordinalBarCC = dt.Columns["BarcodeCount"].Ordinal;
+            int ordinalSessionCounter = dt.Columns["SessionCounter"].Ordinal;
+            int ordinalSysTime = dt.Columns["SysTime"].Ordinal;
+            int ordinalBarcodeCount = dt.Columns["BarcodeCount"].Ordinal;
             for (int x = 0; x < dt.Rows.Count; x++)
             {
                 dr = dt.Rows[x];
-                dr[ordinalSNMOL] = SessionCounter;
-                dr[ordinalDT] = DateTime.Now;
-                dr[ordinalBarCC] = dt.Rows.Count;
+                dr[ordinalSessionCounter] = SessionCounter;
+                dr[ordinalSysTime] = DateTime.Now;
+                dr[ordinalBarcodeCount] = dt.Rows.Count;
             }
             
             dt.AcceptChanges();
