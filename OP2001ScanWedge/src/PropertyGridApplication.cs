@@ -239,8 +239,6 @@ namespace OP2001ScanWedge
         private object InvokeWindowFinder_OnClick(object sender, System.EventArgs e)
         {
             CustomProperty cnp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)(sender)).CustomProperty;
-            string xr = cnp.Value.ToString();
-
             WindowSelectorForm a = new WindowSelectorForm();
             if (a.ShowDialog() == DialogResult.OK)
             {
@@ -259,8 +257,6 @@ namespace OP2001ScanWedge
         private object InvokeTextEditor_OnClick(object sender, System.EventArgs e)
         {
             CustomProperty cnp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)(sender)).CustomProperty;
-            string xr = cnp.Value.ToString();
-
             TextEditor a = new TextEditor("Enter value for" + cnp.Name, cnp);
 
             a.Text = "Edit " + cnp.Name;

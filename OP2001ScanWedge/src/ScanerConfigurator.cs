@@ -96,38 +96,36 @@ namespace OP2001ScanWedge
 
                     if (stavka.PropertyItemType == PropItemType.Boolean)
                     {
-                        bool testValue = false;
-                        bool testCurrentValue = false;
+                        bool defaultValue = false;
+                        bool currentValue = false;
 
                         if (stavka.valueDataInt > 0)
                         {
-                            testValue = true;
+                            defaultValue = true;
                         }
 
                         if (IntegerTypeValue > 0)
                         {
-                            testCurrentValue = true;
+                            currentValue = true;
                         }
 
-                        CtrlProperties.Item.Add(FixKeyName(stavka.key), testValue, stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
-                        CtrlProperties.Item[((System.Collections.CollectionBase)CtrlProperties.Item).Count - 1].Value = testCurrentValue;
+                        CtrlProperties.Item.Add(FixKeyName(stavka.key), defaultValue, stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
+                        CtrlProperties.Item[CtrlProperties.Item.Count - 1].Value = currentValue;
                     }
                     else if (stavka.PropertyItemType == PropItemType.EnabledDisabled)
                     {
-                        string testTypes2 = "Disabled|Enabled";
-                        string[] testChoice2 = testTypes2.Split('|');
-                        CtrlProperties.Item.Add(FixKeyName(stavka.key), testChoice2[stavka.valueDataInt], stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
+                        string[] choices = "Disabled|Enabled".Split('|');
+                        CtrlProperties.Item.Add(FixKeyName(stavka.key), choices[stavka.valueDataInt], stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
                         
-                        CtrlProperties.Item[((System.Collections.CollectionBase)CtrlProperties.Item).Count - 1].Choices = new CustomChoices(testChoice2);
-                        CtrlProperties.Item[((System.Collections.CollectionBase)CtrlProperties.Item).Count - 1].Value = testChoice2[IntegerTypeValue];
+                        CtrlProperties.Item[CtrlProperties.Item.Count - 1].Choices = new CustomChoices(choices);
+                        CtrlProperties.Item[CtrlProperties.Item.Count - 1].Value = choices[IntegerTypeValue];
                         
 
                     }
                     else if (stavka.PropertyItemType == PropItemType.IntItem || stavka.PropertyItemType == PropItemType.NumericRange)
                     {
-                        int intValue = stavka.valueDataInt;
-                        CtrlProperties.Item.Add(FixKeyName(stavka.key), intValue, stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
-                        CtrlProperties.Item[((System.Collections.CollectionBase)CtrlProperties.Item).Count - 1].Value = IntegerTypeValue;
+                        CtrlProperties.Item.Add(FixKeyName(stavka.key), stavka.valueDataInt, stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
+                        CtrlProperties.Item[CtrlProperties.Item.Count - 1].Value = IntegerTypeValue;
                         
                         
                     }
@@ -137,25 +135,24 @@ namespace OP2001ScanWedge
                         // notation works in 2 ways 
                         // ComboBox.... values start at  0 
                         // ComboBox_1... values start at 1
-                        string testTypes = stavka.DropDownMemberValues;
-                        string[] testChoice = testTypes.Split('|');
-                        CtrlProperties.Item.Add(FixKeyName(stavka.key), testChoice[stavka.valueDataInt], stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
+                        string[] choices = stavka.DropDownMemberValues.Split('|');
+                        CtrlProperties.Item.Add(FixKeyName(stavka.key), choices[stavka.valueDataInt], stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
                         
-                        CtrlProperties.Item[((System.Collections.CollectionBase)CtrlProperties.Item).Count - 1].Choices = new CustomChoices(testChoice);
+                        CtrlProperties.Item[CtrlProperties.Item.Count - 1].Choices = new CustomChoices(choices);
                         if (stavka.PropertyItemType == PropItemType.ComboBox_1)
                         {
-                            CtrlProperties.Item[((System.Collections.CollectionBase)CtrlProperties.Item).Count - 1].Value = testChoice[IntegerTypeValue - 1];
+                            CtrlProperties.Item[CtrlProperties.Item.Count - 1].Value = choices[IntegerTypeValue - 1];
                         }
                         else
                         {
-                            CtrlProperties.Item[((System.Collections.CollectionBase)CtrlProperties.Item).Count - 1].Value = testChoice[IntegerTypeValue];
+                            CtrlProperties.Item[CtrlProperties.Item.Count - 1].Value = choices[IntegerTypeValue];
                         }
                     }
                     else
                     {
                         CtrlProperties.Item.Add(FixKeyName(stavka.key), stavka.StringValue, stavka.readOnlyFlag, stringGroupName, stavka.Description, true);
                     }
-                    CtrlProperties.Item[((System.Collections.CollectionBase)CtrlProperties.Item).Count - 1].Tag = stavka;
+                    CtrlProperties.Item[CtrlProperties.Item.Count - 1].Tag = stavka;
                 }
             }
             
@@ -171,7 +168,7 @@ namespace OP2001ScanWedge
 			okButton.Enabled = true;
 		}
 		
-		public void SaveCurrentConfiguration(bool saveToFile,string FilaNameSav)
+		public void SaveCurrentConfiguration(bool saveToFile,string fileName)
 		{
 			bool anyError = false;
 			int inputIntegerValue = 0;
@@ -242,12 +239,11 @@ namespace OP2001ScanWedge
 				
 					else if(stavka.PropertyItemType ==  PropItemType.ComboBox || stavka.PropertyItemType ==  PropItemType.ComboBox_1 || stavka.PropertyItemType ==  PropItemType.WindowFinderComboLiveOptions)
 					{
-						string testTypes = (stavka.DropDownMemberValues);
-						string[] testChoice = testTypes.Split('|');
+						string[] choices = stavka.DropDownMemberValues.Split('|');
 						//if ComboBox_1 then first combo item == 1, otherwise vlaue starts at 0
-						for(int i1=0; i1 < testChoice.Length;i1++)
+						for(int i1=0; i1 < choices.Length;i1++)
 						{
-							if(val.ToString().Equals(testChoice[i1]))
+							if(val.ToString().Equals(choices[i1]))
 							{
 								if(stavka.PropertyItemType !=  PropItemType.ComboBox_1)
 									stavka.CurrentValue = i1;
@@ -302,7 +298,7 @@ namespace OP2001ScanWedge
 			}
 			else if(saveToFile && false == anyError)
 			{
-				OPN2001Config.Serialize(FilaNameSav, OPN2001ConfigClass);
+				OPN2001Config.Serialize(fileName, OPN2001ConfigClass);
 			}
 			
 		}
@@ -363,8 +359,6 @@ namespace OP2001ScanWedge
         private object InvokeWindowFinder_OnClick(object sender, EventArgs e)
         {
             CustomProperty item = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
-            //nazev okna
-            String currentWindowTitle = (item.Value).ToString();
             WindowSelectorForm wf = new WindowSelectorForm();
             if (wf.ShowDialog() == DialogResult.OK)
             {
@@ -378,9 +372,6 @@ namespace OP2001ScanWedge
         private object InvokeTextEditor_OnClick(object sender, EventArgs e)
         {
             CustomProperty item = (CustomProperty)(((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty);
-            
-            
-            String currentWindowTitle = (item.Value).ToString();
             TextEditor ts = new TextEditor("Enter value for"+item.Name, item);
             ts.Text = "Edit "+item.Name;
             ts.ShowDialog();
