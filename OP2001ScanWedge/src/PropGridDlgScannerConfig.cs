@@ -365,7 +365,6 @@ namespace OP2001ScanWedge
       this.Properties.Item.Clear();
       
       byte[] paramValue = new byte[100]; 
-      int ControlValue = 0;
       progressBar1.Visible = true;
       
       try
@@ -416,7 +415,7 @@ namespace OP2001ScanWedge
               if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListUPCAddons)
               {
                 string[] aa = { "0=No Addon", "1=Addon Only", "2=Both" };
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), aa[(int)paramValue[currentProp.ParamNumber]], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), aa[paramValue[currentProp.ParamNumber]], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
                 Properties.Item[Properties.Item.Count - 1].Choices = new PropertyGridPlusNS.CustomChoices(aa, true);
                 Properties.Item[Properties.Item.Count - 1].DefaultValue = aa[(int)currentProp.ListProp];
               }
@@ -466,7 +465,6 @@ namespace OP2001ScanWedge
 
           Properties.Item[Properties.Item.Count - 1].Tag = currentProp;
         }
-        ControlValue++;
       }
 
       progressBar1.Value = 100;
