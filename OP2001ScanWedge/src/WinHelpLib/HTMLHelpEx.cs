@@ -84,7 +84,7 @@ namespace WinHelpLib
 			IntPtr ptrPopup			= Marshal.AllocHGlobal( Marshal.SizeOf( popup ) ); 
 			Marshal.StructureToPtr(popup, ptrPopup, false );
 				
-			IntPtr pos				= HtmlHelp(ctrl.Handle, sHelpFileName + "::/" + sCSStreamName, HH_DISPLAY_TEXT_POPUP, ptrPopup); 
+			HtmlHelp(ctrl.Handle, sHelpFileName + "::/" + sCSStreamName, HH_DISPLAY_TEXT_POPUP, ptrPopup); 
 			Marshal.DestroyStructure(ptrPopup, typeof(HH_POPUP));
 			Marshal.FreeHGlobal(ptrPopup); 
 	
