@@ -26,7 +26,7 @@ namespace OP2001ScanWedge {
 
         /// <summary>
         /// Enabled and Disabled are the two values passed as defaults to EnabledDisabled entries
-        /// below; some entries pass a literal 0 instead, which equals Disabled.
+        /// below.
         /// </summary>
         const int Enabled = 0x01;
         const int Disabled = 0x00;
@@ -74,8 +74,8 @@ namespace OP2001ScanWedge {
             new PropertyStavka("Coupon Code",56,"Unsuported",PropItemType.EnabledDisabled,Enabled), //Unsuported
             
             new PropertyStavka("Interleaved 2of5",58,"",PropItemType.EnabledDisabled,Enabled),
-            new PropertyStavka("Interleaved 2of5  Check Digit",65,"",PropItemType.EnabledDisabled,0),
-            new PropertyStavka("Transmit Interleaved 2of5 Check Digit",64,"",PropItemType.EnabledDisabled,0),
+            new PropertyStavka("Interleaved 2of5  Check Digit",65,"",PropItemType.EnabledDisabled,Disabled),
+            new PropertyStavka("Transmit Interleaved 2of5 Check Digit",64,"",PropItemType.EnabledDisabled,Disabled),
 
            new PropertyStavka("Interleaved Length 1",59,"One Discrete Length    L1 = length, L2 = 0 Two Discrete Lengths   L1 > L2 Length Within Range \t L1 < L2 Any Length L1 = 0, L2 = 0",PropItemType.NumericRange,0,30,14),
            new PropertyStavka("Interleaved Length 2",60,"One Discrete Length    L1 = length, L2 = 0 Two Discrete Lengths   L1 > L2 Length Within Range \t L1 < L2 Any Length L1 = 0, L2 = 0",PropItemType.NumericRange,0,30,0),
@@ -91,14 +91,14 @@ namespace OP2001ScanWedge {
             new PropertyStavka("UPC/EAN Supplemental Redundancy",48,"# of times to decode UPC/EAN barcode without addon.",PropItemType.NumericRange,2,20,2),
 
             new PropertyStavka("Scanner On-Time",17,"1 sec. – 10 sec. in 100 msec increments.",PropItemType.NumericRange,10,100,30),
-            new PropertyStavka("Reject Redundant Barcode",4,"Disable=allow same barcode to be stored consecutively.    Enable=means that a code is allowed only if the previous code is not the same.   2= means that a code is allowed only if none of the previous codes are the same.",PropItemType.EnabledDisabled,0),
+            new PropertyStavka("Reject Redundant Barcode",4,"Disable=allow same barcode to be stored consecutively.    Enable=means that a code is allowed only if the previous code is not the same.   2= means that a code is allowed only if none of the previous codes are the same.",PropItemType.EnabledDisabled,Disabled),
 
             new PropertyStavka("Host Connect Beep ",10,"",PropItemType.EnabledDisabled,Enabled),
             new PropertyStavka("Host Complete Beep",11,"",PropItemType.EnabledDisabled,Enabled),
 
         new PropertyStavka("Low-Battery Indication",7,"Determines how low battery condition will be handled.",PropItemType.ComboBox,3,"No indication/No operation|NoIndication / Allow operation|Indicate/No operation|Indicate / Allow operation."),
   
-            new PropertyStavka("Auto Clear",15,"Clear barcodes after upload. (default - disabled - handled by OPN2001 Software Wedge)",PropItemType.EnabledDisabled,0),
+            new PropertyStavka("Auto Clear",15,"Clear barcodes after upload. (default - disabled - handled by OPN2001 Software Wedge)",PropItemType.EnabledDisabled,Disabled),
 
             new PropertyStavka("Delete Enable",33,"Determines operation of the Delete key, the Clear All and Set All Default functions.",PropItemType.ComboBox,7,"0 Delete OFF Clear All OFF SetDefault OFF|1 Delete OFF ClearAll ON SetDefault OFF |2 Delete ON ClearAll OFF SetDefault OFF |3 Delete ON ClearAll ON SetDefault OFF|4 Delete OFF ClearAll OFF SetDefault ON|5 Delete OFF ClearAll ON SetDefault ON  |6 Delete ON ClearAll OFF SetDefault ON  |7 Delete ON ClearAll ON SetDefault ON"),
 
