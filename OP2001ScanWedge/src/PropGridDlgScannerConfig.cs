@@ -414,10 +414,10 @@ namespace OP2001ScanWedge
 
               if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListUPCAddons)
               {
-                string[] aa = { "0=No Addon", "1=Addon Only", "2=Both" };
-                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), aa[paramValue[currentProp.ParamNumber]], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
-                Properties.Item[Properties.Item.Count - 1].Choices = new PropertyGridPlusNS.CustomChoices(aa, true);
-                Properties.Item[Properties.Item.Count - 1].DefaultValue = aa[(int)currentProp.ListProp];
+                string[] addons = { "0=No Addon", "1=Addon Only", "2=Both" };
+                Properties.Item.Add(string.Format("{0}", currentProp.Parameter), addons[paramValue[currentProp.ParamNumber]], false, "OPN-2001 Scanner Properties", currentProp.Descriptor, true);
+                Properties.Item[Properties.Item.Count - 1].Choices = new PropertyGridPlusNS.CustomChoices(addons, true);
+                Properties.Item[Properties.Item.Count - 1].DefaultValue = addons[(int)currentProp.ListProp];
               }
 
               else if (currentProp.ParamEnumType == ParamInfo.OPNParamType.ListUPCPreambles)

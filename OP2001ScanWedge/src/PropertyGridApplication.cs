@@ -100,23 +100,23 @@ namespace OP2001ScanWedge
                     #region Bool Property from CSV file
                     if (row.PropertyItemType == PropertyGridItemType.Boolean)
                     {
-                        bool xr = false;
+                        bool boolValue = false;
                         // Any text that bool.TryParse rejects, including an empty value, shows as
                         // false.
-                        if (!bool.TryParse(row.valueData, out xr))
-                           xr = false;
-                        CtrlProperties.Item.Add(FixKeyName(row.key), xr , row.readOnlyFlag, stringGroupName, row.Description, true);
+                        if (!bool.TryParse(row.valueData, out boolValue))
+                           boolValue = false;
+                        CtrlProperties.Item.Add(FixKeyName(row.key), boolValue , row.readOnlyFlag, stringGroupName, row.Description, true);
                     }
                     #endregion
                     #region Integer Property from CSV File
                     else
                         if (row.PropertyItemType == PropertyGridItemType.IntItem)
                     {
-                        int  xr = 0;
+                        int  intValue = 0;
                         // Unparsable text such as "12a" shows as 0 rather than failing the load.
-                        if (!int.TryParse(row.valueData, out xr))
-                           xr = 0;
-                        CtrlProperties.Item.Add(FixKeyName(row.key), xr, row.readOnlyFlag, stringGroupName, row.Description, true);
+                        if (!int.TryParse(row.valueData, out intValue))
+                           intValue = 0;
+                        CtrlProperties.Item.Add(FixKeyName(row.key), intValue, row.readOnlyFlag, stringGroupName, row.Description, true);
                     }
                     #endregion
 
@@ -176,9 +176,9 @@ namespace OP2001ScanWedge
             {
                 for (int i = 0; i < CtrlProperties.Item.Count; i++)
                 {
-                    PropertyGridStavka xtmp = (PropertyGridStavka)CtrlProperties.Item[i].Tag;
-                    xtmp.valueData = Convert.ToString(CtrlProperties.Item[i].Value);
-                    config[Array.IndexOf(config, xtmp)] = xtmp;
+                    PropertyGridStavka entry = (PropertyGridStavka)CtrlProperties.Item[i].Tag;
+                    entry.valueData = Convert.ToString(CtrlProperties.Item[i].Value);
+                    config[Array.IndexOf(config, entry)] = entry;
                 }
     
             }
